@@ -79,9 +79,8 @@ namespace DE.Ralmebex.Windows.Forms
 		/// <returns></returns>
 		public ProgressBar SetProgressBar(int row, int cell, ProgressBar bar)
 		{
-			// Rejects negative rows and rows past Count. A row equal to Count passes this check,
-			// and Items[row] below then throws.
-			if (row < 0 || row > Items.Count)
+			// Rejects negative rows and rows from Count on.
+			if (row < 0 || row >= Items.Count)
 			{
 				throw new ArgumentOutOfRangeException("row", "Die Reihe existiert nicht");
 			}
