@@ -93,7 +93,7 @@ namespace DE.Ralmebex.Tests
             _list.SetProgressBar(1, 1, bar);
             _list.Items[0].Selected = true;
 
-            bar.Click();
+            bar.PerformClick();
 
             Assert.False(_list.Items[0].Selected);
             Assert.True(_list.Items[1].Selected);
@@ -109,7 +109,7 @@ namespace DE.Ralmebex.Tests
 
         private class ClickableBar : ProgressBar
         {
-            public void Click()
+            public void PerformClick()
             {
                 OnClick(EventArgs.Empty);
             }
