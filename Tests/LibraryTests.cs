@@ -22,6 +22,10 @@ namespace DE.Ralmebex.Tests
             Assert.Equal(new[] { "1", "", "x" }, new StringArray(new ArrayList { 1, "1", null, "x" }, false));
             Assert.Equal(new[] { "a", "a" }, new StringArray(new StringArray(new[] { "a", "a" })));
             Assert.Equal(new[] { "a" }, new StringArray(new StringArray(new[] { "a", "a" }), false));
+
+            StringArray twice = new StringArray(new[] { "a", "b" });
+            twice.Add(twice);
+            Assert.Equal(new[] { "a", "b", "a", "b" }, twice);
         }
 
         [Fact]
@@ -48,6 +52,8 @@ namespace DE.Ralmebex.Tests
             Assert.Equal(new[] { "a", "b" }, items);
             items.Remove(new StringArray(new[] { "b", "b" }));
             Assert.Equal(new[] { "a" }, items);
+            items.Remove(items);
+            Assert.Empty(items);
         }
     }
 

@@ -64,12 +64,13 @@ namespace Excel2SQL
             try
             {
                 XmlSerializer mySerializer = new XmlSerializer(typeof(ConfigSettings));
-                StreamReader myReader = File.OpenText(DE.Ralmebex.Root.SettingsDirectory.FullName + Path.DirectorySeparatorChar +
-                    "Config.xml");
-                ConfigSettings cs = (ConfigSettings)mySerializer.Deserialize(myReader);
-                myReader.Close();
+                using (StreamReader myReader = File.OpenText(DE.Ralmebex.Root.SettingsDirectory.FullName + Path.DirectorySeparatorChar +
+                    "Config.xml"))
+                {
+                    ConfigSettings cs = (ConfigSettings)mySerializer.Deserialize(myReader);
 
-                Language = cs.Language;
+                    Language = cs.Language;
+                }
             }
             catch (Exception)
             { }

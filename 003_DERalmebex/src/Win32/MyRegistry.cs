@@ -26,7 +26,7 @@ namespace DE.Ralmebex.Win32
 					sTemp = ((string)OpenLink.GetValue(null)).ToLower().Replace("\"", "");
 					// The value is lower-cased and stripped of quotes. For example,
 					// "c:\app\browser.exe" -osint -url "%1" is cut back to c:\app\browser.exe.
-					if (!sTemp.EndsWith("exe"))
+					if (!sTemp.EndsWith("exe") && sTemp.Contains(".exe"))
 					{
 						sTemp = sTemp.Substring(0, sTemp.LastIndexOf(".exe") + 4);
 					}

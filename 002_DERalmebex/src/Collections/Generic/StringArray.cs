@@ -66,8 +66,6 @@ namespace DE.Ralmebex.Collections.Generic
         /// <param name="item">The array to populate the collection with. </param>
         public StringArray(StringArray item)
         {
-            // Passing the same instance to Add(StringArray) would read and grow one list together,
-            // so the loop never reaches its end condition.
             this.Add(item);
         }
 
@@ -144,9 +142,8 @@ namespace DE.Ralmebex.Collections.Generic
         {
             if (duplicate)
             {
-                // If item is this same collection, each Add raises Count, the index never meets
-                // the bound and the loop fails only when memory runs out.
-                for (int i=0;i!=item.Count;i++)
+                // The count is taken once, so a collection added to itself is doubled once.
+                for (int i=0, count=item.Count;i!=count;i++)
                 {
                     this.Add(item[i]);
                 }
@@ -286,6 +283,8 @@ namespace DE.Ralmebex.Collections.Generic
         /// <param name="item">The array containing the range of items to be removed.</param>
         public void Remove(StringArray item)
         {
+            // A copy is read, so a collection removed from itself ends empty.
+            item = new StringArray(item);
             for (int i=0;i!=item.Count;i++)
             {
                 // Only the first match is removed for each entry of item, so {"a","a"} minus {"a"}

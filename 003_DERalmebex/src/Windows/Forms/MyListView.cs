@@ -84,9 +84,20 @@ namespace DE.Ralmebex.Windows.Forms
 			{
 				throw new ArgumentOutOfRangeException("row", "Die Reihe existiert nicht");
 			}
-			if (cell < 0 || cell > Items[row].SubItems.Count)
+			if (cell < 0 || cell > Items[row].SubItems.Count || cell >= Columns.Count)
 			{
 				throw new ArgumentOutOfRangeException("cell", "Die angegebene Zelle existiert nicht");
+			}
+
+			// Adding a second bar to the same row and cell makes Dictionary.Add throw
+			// ArgumentException before the bar is added to Controls.
+			if (bars.ContainsKey(row))
+			{
+				bars[row].Add(cell, bar);
+			}
+			else
+			{
+				bars.Add(row, new Dictionary<int, ProgressBar>() { { cell, bar } });
 			}
 
 			// The "row-cell" name is the lookup key for the click handler, which reads the row
@@ -106,17 +117,6 @@ namespace DE.Ralmebex.Windows.Forms
 					((MyListView)((ProgressBar)sender).Parent).Items[Convert.ToInt32(name[0])].Selected = true;
 				}
 			);
-			// Adding a second bar to the same row and cell makes Dictionary.Add throw
-			// ArgumentException after the bar has already been added to Controls.
-			if (bars.ContainsKey(row))
-			{
-				bars[row].Add(cell, bar);
-			}
-			else
-			{
-				bars.Add(row, new Dictionary<int, ProgressBar>() { { cell, bar } });
-			}
-
 			bar.Bounds = GetProgressBarRectangle(row, cell);
 
 			return bar;
