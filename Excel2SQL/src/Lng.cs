@@ -548,9 +548,6 @@ namespace Excel2SQL
                     Current["MainSave"] = ls.MainSave;
                     Current["MainDelete"] = ls.MainDelete;
                     Current["MainSearch"] = ls.MainSearch;
-                    // The file is still open here because CreateCurrentLng rewrites the same path;
-                    // closing first avoids a sharing conflict, and the finally block closing it
-                    // again has no further effect.
                     Current["MainSaveFileAs"] = ls.MainSaveFileAs;
                     Current["MainOnlyOneFileAllow"] = ls.MainOnlyOneFileAllow;
                     Current["MainOnlyCsvAndTxtAllow"] = ls.MainOnlyCsvAndTxtAllow;
@@ -561,6 +558,9 @@ namespace Excel2SQL
                     // next start.
                     if (FillEmptyFields())
                     {
+                        // The file is still open here because CreateCurrentLng rewrites the same path;
+                        // closing first avoids a sharing conflict, and the finally block closing it
+                        // again has no further effect.
                         myReader.Close();
                         CreateCurrentLng();
                     }

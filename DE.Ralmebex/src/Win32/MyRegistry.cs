@@ -9,7 +9,7 @@ namespace DE.Ralmebex.Win32
 		{
 			RegistryKey OpenLink = null;
 
-			string sTemp = string.Empty;
+			string browserPath = string.Empty;
 			try
 			{
 				// The machine-wide HTTP open command comes first. The per-user URL association key
@@ -21,14 +21,14 @@ namespace DE.Ralmebex.Win32
 				}
 				if (OpenLink != null)
 				{
-					//sTemp can be empty (problem)
+					//browserPath can be empty (problem)
 
-					sTemp = ((string)OpenLink.GetValue(null)).ToLower().Replace("\"", "");
+					browserPath = ((string)OpenLink.GetValue(null)).ToLower().Replace("\"", "");
 					// The value is lower-cased and stripped of quotes. For example,
 					// "c:\app\browser.exe" -osint -url "%1" is cut back to c:\app\browser.exe.
-					if (!sTemp.EndsWith("exe") && sTemp.Contains(".exe"))
+					if (!browserPath.EndsWith("exe") && browserPath.Contains(".exe"))
 					{
-						sTemp = sTemp.Substring(0, sTemp.LastIndexOf(".exe") + 4);
+						browserPath = browserPath.Substring(0, browserPath.LastIndexOf(".exe") + 4);
 					}
 				}
 			}
@@ -45,7 +45,7 @@ namespace DE.Ralmebex.Win32
 
 			// Any registry or parsing failure is swallowed, so callers must expect an empty
 			// string.
-			return sTemp;
+			return browserPath;
 		}
 	}
 }

@@ -105,7 +105,7 @@ namespace DE.Ralmebex.Windows.Forms
 			bar.Name = row.ToString() + "-" + cell.ToString();
 
 			Controls.Add(bar);
-			Controls[row.ToString() + "-" + cell.ToString()].Click += new EventHandler
+			bar.Click += new EventHandler
 			(
 				delegate(object sender, EventArgs e)
 				{

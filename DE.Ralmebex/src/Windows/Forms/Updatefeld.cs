@@ -157,12 +157,12 @@ namespace DE.Ralmebex.Windows.Forms
 		{
 			// The browser path may be empty when the registry lookup fails. The URL is passed as
 			// the argument to that path.
-			MyProcess.StartProcess(MyRegistry.GetStandardBrowser(), Ralmebex.Utilities.UpdateInfo.DownloadUrl, false);
+			MyProcess.StartProcess(MyRegistry.GetStandardBrowser(), UpdateInfo.DownloadUrl, false);
 		}
 		
 		void WhatIsNewClick(object sender, EventArgs e)
 		{
-			MyProcess.StartProcess(MyRegistry.GetStandardBrowser(), Ralmebex.Utilities.UpdateInfo.WhatIsNewUrl, false);
+			MyProcess.StartProcess(MyRegistry.GetStandardBrowser(), UpdateInfo.WhatIsNewUrl, false);
 		}
 		
 		#endregion
